@@ -13,6 +13,6 @@ public class BonusLevelController : MonoBehaviour
 	
 	private void Update ()
 	{
-	
+		animationTime = animation["Take 001"].time;
 	}
 }

@@ -1,0 +1,5 @@
+public enum EDeviceMode
+{
+	EDM_PHONE,
+	EDM_TABLET
+}

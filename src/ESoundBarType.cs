@@ -1,0 +1,5 @@
+public enum ESoundBarType
+{
+	ESBT_BGSOUND,
+	ESBT_SFX
+}

@@ -1,0 +1,6 @@
+public enum ESoundType
+{
+	EST_NEXT,
+	EST_BACK,
+	EST_BLOCK
+}
