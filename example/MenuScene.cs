@@ -1,6 +1,7 @@
 // The engine's part for the menu scene: builds it in code from the project's own components, runs
 // frames of 1/30 s and turns typed commands into touches and keys.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -153,7 +154,7 @@ public static class MenuScene
 		};
 	}
 
-	static readonly System.Collections.Generic.HashSet<MenuShowHide> visible = new System.Collections.Generic.HashSet<MenuShowHide>();
+	static readonly HashSet<MenuShowHide> visible = new HashSet<MenuShowHide>();
 
 	/// <summary>
 	/// One frame; a panel that has become shown gets OnBecameVisible sent to its objects, as the
@@ -183,10 +184,11 @@ public static class MenuScene
 	{
 		string[] words = line.Trim().Split(' ');
 		string rest = line.Trim().Substring(words[0].Length).Trim();
-		if (words[0] == "touch" && GameObject.Find(words[1]) != null)
+		GameObject target = words[0] == "touch" && words.Length > 1 ? GameObject.Find(words[1]) : null;
+		if (target != null)
 		{
 			float dx = words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 0;
-			Vector3 point = GameObject.Find(words[1]).transform.position + new Vector3(dx, 0, 0);
+			Vector3 point = target.transform.position + new Vector3(dx, 0, 0);
 			Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = Camera.main.WorldToScreenPoint(point) } };
 			Frame();
 			Input.touches = new Touch[0];

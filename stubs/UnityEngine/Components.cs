@@ -34,19 +34,20 @@ namespace UnityEngine
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
+			Bounds b = bounds;
 			float near = 0, far = maxDistance;
 			for (int i = 0; i < 3; i++)
 			{
 				float o = ray.origin[i], d = ray.direction[i];
 				if (d == 0)
 				{
-					if (o < bounds.min[i] || o > bounds.max[i])
+					if (o < b.min[i] || o > b.max[i])
 					{
 						return false;
 					}
 					continue;
 				}
-				float t1 = (bounds.min[i] - o) / d, t2 = (bounds.max[i] - o) / d;
+				float t1 = (b.min[i] - o) / d, t2 = (b.max[i] - o) / d;
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
