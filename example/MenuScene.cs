@@ -124,7 +124,7 @@ public static class MenuScene
 		return o.AddComponent<T>();
 	}
 
-	static MenuElement Panel(string name, bool mainPanel = false)
+	public static MenuElement Panel(string name, bool mainPanel = false)
 	{
 		MenuElement panel = Make<MenuElement>(name, null, 0, 0);
 		panel.gameObject.AddComponent<Animation>().AddClip(new AnimationClip { length = 0.3f }, "Slide");

@@ -10,6 +10,7 @@ public class DifficultySwitch : MenuButton
 		
 	private void Start()
 	{
+		UserData.Load();
 		isHard = UserData.difficultyLevel == 1 ? true : false;
 		Swap (isHard);
 	}

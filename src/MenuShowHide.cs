@@ -22,9 +22,10 @@ public class MenuShowHide : MonoBehaviour
 	
 	/// <summary>
 	/// animationOwner falls back to this object's Animation. If animationName has no state,
-	/// animationState stays null and animationTime stays 0.
+	/// animationState stays null and animationTime stays 0. It runs in Awake, before any Start,
+	/// so MenuManager.Start can show the panel.
 	/// </summary>
-	void Start ()
+	void Awake ()
 	{
 		if (animationOwner == null && gameObject.animation != null)
 		{

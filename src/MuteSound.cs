@@ -9,9 +9,9 @@ public class MuteSound : MenuButton
 
 	private void Start ()
 	{
-		// Any SFX volume other than exactly 1 counts as muted. For example, 0.5 from the sound bar
-		// starts muted and then gets set to 0.
-		isMuted = UserData.SFXVolume == 1.0f ? false : true;
+		UserData.Load();
+		// Only an SFX volume of 0 counts as muted, so 0.5 from the sound bar is kept.
+		isMuted = UserData.SFXVolume == 0.0f ? true : false;
 		Mute(isMuted);
 	}
 	
@@ -37,11 +37,11 @@ public class MuteSound : MenuButton
 	private void Mute(bool mute)
 	{
 		// Sets the global AudioListener volume and SFXVolume together, so unmuting brings the SFX
-		// slider back to full.
+		// slider back to full from 0 and keeps any other volume.
 		if (!mute)
 		{
 			AudioListener.volume = 1;
-			UserData.SFXVolume = 1;
+			UserData.SFXVolume = UserData.SFXVolume == 0.0f ? 1 : UserData.SFXVolume;
 			renderer.material = OnMaterial;
 		}
 		else

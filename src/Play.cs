@@ -45,6 +45,7 @@ public class Play : MenuButton
 		}
 		
 		StartCoroutine("PlayerStart");
+		Locked = true;
 		
 		if (Loading != null )
 		{
@@ -70,7 +71,7 @@ public class Play : MenuButton
 	private IEnumerator PlayerStart()
 	{
 		// Lifts the character 20 units per second until FlyTime runs out, then loads the level by
-		// build index. FlyTime is used up, so a second touch loads at once.
+		// build index. The button stays locked meanwhile, so a second touch starts no second flight.
 		while ( FlyTime > 0.0f ) {
 			character.transform.position += Vector3.up * 20 * Time.deltaTime;
 			FlyTime -= Time.deltaTime;

@@ -44,6 +44,13 @@ public class MenuTests : SceneTest
 		Assert.True(Shown("Options"));
 		Assert.False(Shown("Main"));
 		Assert.Same(Panel("Main"), MenuManager.ActiveElement.previous);
+		// A panel that starts after the manager is shown all the same.
+		Engine.Clear();
+		MenuManager.startElement = "Late";
+		MenuScene.Build();
+		MenuScene.Panel("Late");
+		MenuScene.Frame();
+		Assert.True(Shown("Late"));
 	}
 
 	[Fact]
@@ -162,6 +169,13 @@ public class MenuTests : SceneTest
 		Assert.Equal(("Game Mode: Expert", "7"), (Find<TextMesh>("GameMode").text, Find<TextMesh>("Points").text));
 		Touch("DifficultySwitch");
 		Assert.Equal(("Game Mode: Basic", "5"), (Find<TextMesh>("GameMode").text, Find<TextMesh>("Points").text));
+		// A switch that starts before any other script has loaded the saved data keeps it.
+		Engine.Clear();
+		PlayerPrefs.SetInt("difficultyLevel", 1);
+		DifficultySwitch first = new GameObject("First").AddComponent<DifficultySwitch>();
+		first.infoText = first.gameObject.AddComponent<TextMesh>();
+		MenuScene.Frame();
+		Assert.Equal(("Game Mode: Expert", 1), (first.infoText.text, PlayerPrefs.GetInt("difficultyLevel")));
 	}
 
 	[Fact]
@@ -174,6 +188,14 @@ public class MenuTests : SceneTest
 		Touch("MuteSound");
 		Assert.Equal((1f, 1f), (AudioListener.volume, UserData.SFXVolume));
 		Assert.Same(mute.OnMaterial, mute.renderer.material);
+		// A saved effects volume from the bar is kept on load, even when this button starts first.
+		Engine.Clear();
+		PlayerPrefs.SetFloat("SFXVolume", 0.5f);
+		PlayerPrefs.SetString("playerName", "Ann");
+		new GameObject("First").AddComponent<Renderer>().gameObject.AddComponent<MuteSound>();
+		MenuScene.Build();
+		MenuScene.Frame();
+		Assert.Equal((1f, 0.5f, 0.5f, "Ann"), (AudioListener.volume, UserData.SFXVolume, PlayerPrefs.GetFloat("SFXVolume"), PlayerPrefs.GetString("playerName")));
 	}
 
 	[Fact]
