@@ -36,13 +36,13 @@ public class InfoBoard : SingletonBehaviour<InfoBoard>
 		UserData.OnDataChange -= InfoChanged;
 	}
 
-	public void SetRobotInfo(bool unlocked, int price, bool isAchivment = false)
+	public void SetRobotInfo(bool unlocked, int price, bool isAchievement = false)
 	{
 		RoboInfoCost.text = string.Empty;
 
 		if (unlocked) {
 			RoboInfoText.text = "Owned";
-		} else if (isAchivment) {
+		} else if (isAchievement) {
 			RoboInfoText.text = "Locked";
 			Background.enabled = false;
 		}

@@ -185,7 +185,7 @@ public class MenuManager : SingletonBehaviour<MenuManager>
 	/// <summary>
 	/// Background music has its own volume, separate from the click, back and block sounds.
 	/// </summary>
-	public static void setGBSVolume(float volume)
+	public static void setBGSVolume(float volume)
 	{
 		BackGround.volume = volume;
 	}

@@ -14,8 +14,8 @@ public class MenuShowHide : MonoBehaviour
 	
 	public bool mainPanel;
 	
-	public Dictionary<string, Action> onShowAtions = new Dictionary<string, Action>();
-	public Dictionary<string, Action> onHideAtions = new Dictionary<string, Action>();
+	public Dictionary<string, Action> onShowActions = new Dictionary<string, Action>();
+	public Dictionary<string, Action> onHideActions = new Dictionary<string, Action>();
 	
 	private AnimationState animationState;
 	private float animationTime;
@@ -69,7 +69,7 @@ public class MenuShowHide : MonoBehaviour
 	
 	private void DoOnShowActions()
 	{
-		foreach (KeyValuePair<string, Action> pair in onShowAtions)
+		foreach (KeyValuePair<string, Action> pair in onShowActions)
 		{
 			pair.Value();
 		}
@@ -77,7 +77,7 @@ public class MenuShowHide : MonoBehaviour
 	
 	private void DoOnHideActions()
 	{
-		foreach (KeyValuePair<string, Action> pair in onHideAtions)
+		foreach (KeyValuePair<string, Action> pair in onHideActions)
 		{
 			pair.Value();
 		}

@@ -28,7 +28,7 @@ public class soundBar : MenuButton
 		colliderMesh = GetComponent<BoxCollider>();
 		
 		if ( type == ESoundBarType.ESBT_BGSOUND ) {
-			MenuManager.setGBSVolume(UserData.BGSVolume);
+			MenuManager.setBGSVolume(UserData.BGSVolume);
 			Hud.SetToRatio(metter.transform, UserData.BGSVolume, size, UVWidth);
 		}
 		else {
@@ -62,10 +62,10 @@ public class soundBar : MenuButton
 		// Only reacts to a touch that has just begun, so OnHold without a new touch does nothing.
 		if (doAction && colliderMesh.Raycast(Camera.main.ScreenPointToRay(pos), out info, Mathf.Infinity))
 		{
-			float maxSize = colliderMesh.bounds.max.x;
+			float maxX = colliderMesh.bounds.max.x;
 			// Maps hit x to a 0..1 ratio: (x - maxX)/width + 1. For example, x = minX gives 0, and
 			// halfway gives 0.5. Values below 0.08 snap to 0 so the bar can reach full mute.
-			float scale = (info.point.x - maxSize) / colliderMesh.bounds.size.x;
+			float scale = (info.point.x - maxX) / colliderMesh.bounds.size.x;
 			
 			scale++;
 			
@@ -78,7 +78,7 @@ public class soundBar : MenuButton
 			
 			if ( type == ESoundBarType.ESBT_BGSOUND ) {
 				UserData.BGSVolume = scale;	
-				MenuManager.setGBSVolume(scale);	
+				MenuManager.setBGSVolume(scale);	
 			}
 			else {
 				UserData.SFXVolume = scale;	
