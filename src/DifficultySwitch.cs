@@ -11,7 +11,7 @@ public class DifficultySwitch : MenuButton
 	private void Start()
 	{
 		UserData.Load();
-		isHard = UserData.difficultyLevel == 1 ? true : false;
+		isHard = UserData.difficultyLevel == 1;
 		Swap (isHard);
 	}
 	

@@ -69,7 +69,7 @@ public class MenuManager : SingletonBehaviour<MenuManager>
 			Destroy(points);
 		}
 		
-		points = GetPointsObject(SingletonBehaviour<MenuManager>.Instance.transform.position);
+		points = GetPointsObject(Instance.transform.position);
 		
 		points.renderer.enabled = true;
 		points.GetComponent<Points>().OnStart(text, false);	
@@ -81,11 +81,11 @@ public class MenuManager : SingletonBehaviour<MenuManager>
 	/// </summary>
 	public static GameObject GetPointsObject(Vector3 position)
 	{
-		GameObject curPoints = Instantiate(SingletonBehaviour<MenuManager>.Instance.DynamiTexts, position, SingletonBehaviour<MenuManager>.Instance.DynamiTexts.transform.rotation) as GameObject; 
+		GameObject curPoints = Instantiate(Instance.DynamiTexts, position, Instance.DynamiTexts.transform.rotation) as GameObject; 
 
-		curPoints.transform.parent = SingletonBehaviour<MenuManager>.Instance.DynamiTexts.transform.parent;
+		curPoints.transform.parent = Instance.DynamiTexts.transform.parent;
 		Vector3 newPos = curPoints.transform.localPosition;
-		newPos.z = SingletonBehaviour<MenuManager>.Instance.DynamiTexts.transform.localPosition.z;
+		newPos.z = Instance.DynamiTexts.transform.localPosition.z;
 		curPoints.transform.localPosition = newPos;
 		
 		return curPoints;

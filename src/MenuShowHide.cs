@@ -56,7 +56,7 @@ public class MenuShowHide : MonoBehaviour
 		}
 
 		if ( !mainPanel ) {
-			MenuButton[] buttonsInInfoBoard = SingletonBehaviour<InfoBoard>.Instance.transform.FindChild("Buttons").GetComponentsInChildren<MenuButton>();
+			MenuButton[] buttonsInInfoBoard = InfoBoard.Instance.transform.FindChild("Buttons").GetComponentsInChildren<MenuButton>();
 			foreach ( MenuButton mb in buttonsInInfoBoard ) {
 				mb.Locked = true;
 			}
@@ -96,7 +96,7 @@ public class MenuShowHide : MonoBehaviour
 		}
 
 		if ( !mainPanel ) {
-			MenuButton[] buttonsInInfoBoard = SingletonBehaviour<InfoBoard>.Instance.transform.FindChild("Buttons").GetComponentsInChildren<MenuButton>();
+			MenuButton[] buttonsInInfoBoard = InfoBoard.Instance.transform.FindChild("Buttons").GetComponentsInChildren<MenuButton>();
 			foreach ( MenuButton mb in buttonsInInfoBoard ) {
 				mb.Locked = false;
 			}

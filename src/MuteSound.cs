@@ -11,7 +11,7 @@ public class MuteSound : MenuButton
 	{
 		UserData.Load();
 		// Only an SFX volume of 0 counts as muted, so 0.5 from the sound bar is kept.
-		isMuted = UserData.SFXVolume == 0.0f ? true : false;
+		isMuted = UserData.SFXVolume == 0.0f;
 		Mute(isMuted);
 	}
 	

@@ -27,7 +27,7 @@ public class StaticTextMenuGUI : MonoBehaviour
 		fieldHeight = 48;
 		
 		UserData.Load();
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		// Screens 480 px wide or narrower use the small font.
 		if (Screen.width <= 480)

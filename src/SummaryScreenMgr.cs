@@ -20,7 +20,7 @@ public class SummaryScreenMgr : MonoBehaviour
 	private void Start()
 	{
 		UserData.Load();
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		PointsLabel.text = UserData.racePoints.ToString();
 		coinsShown = 0.0f;
 		CoinsLabel.text = "0";

@@ -27,7 +27,7 @@ public class playMenuTextInput : MonoBehaviour {
 		fieldHeight = 30;
 		
 		UserData.Load();
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		// Screens between 481 and 1023 px wide keep whatever font the inspector set.
 		if (Screen.width <= 480)

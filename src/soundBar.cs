@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class soundBar : MenuButton
@@ -44,7 +43,7 @@ public class soundBar : MenuButton
 	
 	public override void OnTouch()
 	{
-		Boolean doAction = false;
+		bool doAction = false;
 		Vector3 pos = Vector3.zero;
 		
 		if (Input.touches.Length > 0)
